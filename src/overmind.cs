@@ -77,25 +77,26 @@ public class overmind : MonoBehaviour {
 		GameObject placard = GameObject.Find("placard");
 		int n = 0;
 		foreach(alimentClass alim in Data.allAliments)
-			creerAliment(fondFrigo, "aliment", alim.name, n++, 3).setData(alim);
+			creerAliment(fondFrigo, "aliment", alim.name, n++, 3, 14f).setData(alim);
 		foreach(sauceClass sauce in Data.allSauceCached)
-			creerAliment(fondFrigo, "hidenSauce", sauce.name, n++, 3).setDataSauce(sauce);
+			creerAliment(fondFrigo, "hidenSauce", sauce.name, n++, 3, 14f).setDataSauce(sauce);
 		n = 0;
 		foreach(sauceClass sauce in Data.allSauces)
-			creerAliment(placard, "sauce", sauce.name, n++, 4).setDataSauce(sauce);
+			creerAliment(placard, "sauce", sauce.name, n++, 4, 1.5f).setDataSauce(sauce);
 
 		popAssiete();
 	}
 
 	/// <summary>
-	/// Places item i of a container on a grid, from the top left, nbColonnes to a row.
+	/// Places item i of a container on a grid of nbColonnes a row, from a top row at y haut (the
+	/// fridge's content starts high, as frigoScroll scrolls it from -13.5 upwards).
 	/// </summary>
-	aliment creerAliment(GameObject parent, string tag, string name, int i, int nbColonnes){
+	aliment creerAliment(GameObject parent, string tag, string name, int i, int nbColonnes, float haut){
 		GameObject a = Instantiate(prefabAliment);
 		a.name = name;
 		a.tag = tag;
 		a.transform.parent = parent.transform;
-		a.GetComponent<aliment>().place(new Vector3(-1.5f + 1.5f * (i % nbColonnes), 14f - 1.5f * (i / nbColonnes), 0f));
+		a.GetComponent<aliment>().place(new Vector3(-1.5f + 1.5f * (i % nbColonnes), haut - 1.5f * (i / nbColonnes), 0f));
 		return a.GetComponent<aliment>();
 	}
 

@@ -125,6 +125,14 @@ namespace UnityEngine
             return default(T);
         }
 
+        public T[] GetComponents<T>()
+        {
+            List<T> found = new List<T>();
+            foreach (Component c in components)
+                if (c is T) found.Add((T)(object)c);
+            return found.ToArray();
+        }
+
         public void SendMessage(string methodName)
         {
             foreach (Component c in components.ToArray())
