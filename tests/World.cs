@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection.Emit;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -18,9 +19,19 @@ static class World
     {
         Engine.Reset();
         Engine.Errors.Clear();
-        typeof(Data).TypeInitializer.Invoke(null, null);
+        ResetData();
         Input.mousePosition = Vector3.zero;
         Load(scene);
+    }
+
+    // Runs Data's static initializers again, so each test starts from the game's first values.
+    static void ResetData()
+    {
+        DynamicMethod reset = new DynamicMethod("ResetData", null, null, typeof(Data).Module, true);
+        ILGenerator il = reset.GetILGenerator();
+        il.Emit(OpCodes.Call, typeof(Data).TypeInitializer);
+        il.Emit(OpCodes.Ret);
+        reset.Invoke(null, null);
     }
 
     public static void Load(string scene)
