@@ -64,7 +64,7 @@ public class FeedingTests
 
         // A second dish is not fed while the first is eaten.
         List<assiete> plates = Plates();
-        plates[1].name = "assiete2";
+        plates[1].gameObject.name = "assiete2";
         World.Do("drag pates -3.75 -4.15", "drag assiete2 1 0");
         Assert.Single(Data.alimsEatenDay);
 

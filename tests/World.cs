@@ -20,7 +20,7 @@ static class World
         Engine.Reset();
         Engine.Errors.Clear();
         ResetData();
-        Input.mousePosition = Vector3.zero;
+        Input.mousePosition = new Vector3(0f, 0f, 0f);
         Load(scene);
     }
 

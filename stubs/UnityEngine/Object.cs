@@ -75,8 +75,6 @@ namespace UnityEngine
         internal bool prefab;
         public Transform transform;
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -183,8 +181,8 @@ namespace UnityEngine
         internal bool started;
 
         public Transform transform { get { return gameObject.transform; } }
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
-        public new string name { get { return gameObject.name; } set { gameObject.name = value; } }
+        public string tag { get { return gameObject.tag; } }
+        public new string name { get { return gameObject.name; } }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 
         internal virtual Component Copy()

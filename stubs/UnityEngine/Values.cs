@@ -8,9 +8,7 @@ namespace UnityEngine
         public float x, y, z;
 
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-        public Vector3(float x, float y) : this(x, y, 0f) { }
 
-        public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
         public static Vector3 forward { get { return new Vector3(0f, 0f, 1f); } }
         public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
 
@@ -95,10 +93,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        static System.Random random = new System.Random();
-
-        /// <summary>Seeds the generator, so a run can be repeated.</summary>
-        public static void InitState(int seed) { random = new System.Random(seed); }
+        static readonly System.Random random = new System.Random();
 
         /// <summary>The max is excluded.</summary>
         public static int Range(int min, int max) { return max <= min ? min : random.Next(min, max); }
