@@ -131,10 +131,10 @@ namespace UnityEngine
             return found.ToArray();
         }
 
-        public void SendMessage(string methodName)
+        public void SendMessage(string methodName, object value = null)
         {
             foreach (Component c in components.ToArray())
-                if (!(c is Behaviour) || ((Behaviour)c).enabled) Engine.Call(c, methodName);
+                if (!(c is Behaviour) || ((Behaviour)c).enabled) Engine.Call(c, methodName, value);
         }
 
         public static GameObject Find(string name)
