@@ -52,6 +52,15 @@ public class PartsTests
         Assert.Equal("\"\\\"\\\\\\n\\u0001\"", new JSONData("\"\\\n\u0001").ToString());
     }
 
+    [Fact]
+    public void ValuesSetThroughAMissingKeyOrIndexAreKept()
+    {
+        JSONNode n = JSON.Parse("{\"a\":1}");
+        n["b"]["c"] = new JSONData("2");
+        n["list"][0] = new JSONData("x");
+        Assert.Equal("{\"a\":\"1\", \"b\":{\"c\":\"2\"}, \"list\":[ \"x\" ]}", n.ToString());
+    }
+
     [Theory]
     [InlineData("{\"a\" 1}", "position 5: expected ':'")]
     [InlineData("[1, 2", "position 5: expected ']'")]
