@@ -98,10 +98,10 @@ public class aliment : MonoBehaviour
         if (other.gameObject.tag == "assiete")
         {
             this.colliderList.Remove(other);
-            // The drop target is cleared only once no tracked plate collider remains.
-            if (this.colliderList.Count == 0)
+            // Leaving the drop target makes the last plate still touched the target, or none.
+            if (other.gameObject == this.assieteEntered)
             {
-                this.assieteEntered = null;
+                this.assieteEntered = (this.colliderList.Count == 0) ? null : this.colliderList[this.colliderList.Count - 1].gameObject;
             }
         }
     }

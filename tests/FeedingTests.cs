@@ -40,7 +40,8 @@ public class FeedingTests
         Assert.Equal(2, plates.Count);
         Assert.Equal(string.Empty, plates[1].contenu);
 
-        World.Do("wait 1", "drag ketchup -6.4 -4.15", "wait 3.5");
+        // The ketchup crosses the new plate gliding to its slot on its way to the first one.
+        World.Do("drag ketchup -6.4 -4.15", "wait 3.5");
         Assert.Equal("ketchup", plates[0].sauce);
         Assert.Equal(2, Plates().Count);
         Assert.Equal(0f, World.Get<TextMesh>("texteAliment").color.a, 1);
