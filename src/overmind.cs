@@ -52,6 +52,7 @@ public class overmind : MonoBehaviour {
 			Data.minijeuDone = false;
 			Data.jaugeCalculed = false;
 			Data.transfoCalculed = false;
+			Data.winEquilibre = false;
 
 			// One recommended portion per entry of each moment's list, over the level's moments.
 			Data.quantityMax = 0f;
@@ -85,6 +86,8 @@ public class overmind : MonoBehaviour {
 			creerAliment(placard, "sauce", sauce.name, n++, 4, 1.5f).setDataSauce(sauce);
 
 		popAssiete();
+		if(Data.modeJeu == "training")
+			demanderFamille();
 	}
 
 	/// <summary>
@@ -221,11 +224,16 @@ public class overmind : MonoBehaviour {
 				}
 			}
 			Data.stepTraining = (Data.stepTraining + 1) % Data.famillesMonstres.Count;
-			Color couleur = Data.couleursFamilles[Data.famillesMonstres[Data.stepTraining]];
-			texteInfo.GetComponent<TextMesh>().color = new Color(couleur.r, couleur.g, couleur.b, texteInfo.GetComponent<TextMesh>().color.a);
-			popInfotext(Data.famillesMonstresTitle[Data.stepTraining]);
+			demanderFamille();
 		}
 		modeManger = false;
+	}
+
+	// En entraînement, la famille demandée s'affiche dans sa couleur.
+	void demanderFamille(){
+		Color couleur = Data.couleursFamilles[Data.famillesMonstres[Data.stepTraining]];
+		texteInfo.GetComponent<TextMesh>().color = new Color(couleur.r, couleur.g, couleur.b, texteInfo.GetComponent<TextMesh>().color.a);
+		popInfotext(Data.famillesMonstresTitle[Data.stepTraining]);
 	}
 
 	/// <summary>

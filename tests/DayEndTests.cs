@@ -79,6 +79,24 @@ public class DayEndTests
     }
 
     [Fact]
+    public void ASecondDayInOneRunAwardsNoBalanceForkOnItsFirstSummary()
+    {
+        Day(2, 2, 0f, 0f);
+        World.Load("transfo");
+        Engine.Step();
+        Assert.True(Data.winEquilibre);
+
+        Data.currenrtLvl = 0;
+        World.Load("nourrir2");
+        Engine.Run(1.5f);
+        World.Do("drag pomme -6.4 -4.15", "drag assiete(Clone) 1 0", "wait 3.5", "click boutonFin", "wait 10.5");
+        Assert.Equal("EcranBilanJauges", World.Scene);
+        Engine.Run(20f);
+        Assert.DoesNotContain("Équilibre", World.All("texte").Select(t => t.GetComponent<TextMesh>().text));
+        Assert.False(Data.fourchettes[0][2]);
+    }
+
+    [Fact]
     public void EnteringTheResetStateClearsVictoire()
     {
         Day(2, 2, 1f, 0f);

@@ -153,6 +153,9 @@ public class FeedingTests
         World.Do("click training", "wait 1.5");
         Assert.Equal("training", Data.modeJeu);
         Assert.Equal("nourrir2", World.Scene);
+        TextMesh info = World.Get<TextMesh>("texteInfo");
+        Assert.Equal("fonctionnel", info.text);
+        Assert.Equal(Data.couleursFamilles["fonctionnel"].r, info.color.r);
         assiete plate = Plates()[0];
 
         // Asked: fonctionnel. Pâtes are énergétiques.
@@ -178,7 +181,6 @@ public class FeedingTests
         Assert.Equal(new[] { "pomme" }, Data.alimsEatenDay.Select(a => a.name));
         Assert.StartsWith("contentFonc", World.Clip(3));
         Assert.Equal(1, Data.stepTraining);
-        TextMesh info = World.Get<TextMesh>("texteInfo");
         Assert.Equal("bâtisseur", info.text);
         Assert.Equal(Color.red.r, info.color.r);
         Assert.Equal(Color.white, plate.GetComponent<SpriteRenderer>().color);
