@@ -24,6 +24,18 @@ public static class Program
 
     static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
+    static bool loaded;
+
+    static Program() { SceneManager.sceneLoaded += (scene, mode) => loaded = true; }
+
+    /// <summary>NAME#N is the N-th active object of that name, in hierarchy order; NAME is the first.</summary>
+    static GameObject Pick(string name, bool inactiveToo)
+    {
+        int hash = name.LastIndexOf('#'), n = 1;
+        if (hash > 0 && int.TryParse(name.Substring(hash + 1), out n)) { name = name.Substring(0, hash); inactiveToo = false; }
+        return Engine.Objects().Where(o => o.name == name && (inactiveToo || o.activeInHierarchy)).Skip(n - 1).FirstOrDefault();
+    }
+
     /// <summary>Runs one command: wait S, click NAME, drag NAME X Y, mouse X Y, show NAME or list.</summary>
     public static void Run(string line)
     {
@@ -41,14 +53,17 @@ public static class Program
         string name = string.Join(" ", w.Skip(1).Take(w.Length - (drag ? 3 : 1)));
         if (verb == "show")
         {
-            GameObject any = Engine.Objects().FirstOrDefault(o => o.name == name);
+            GameObject any = Pick(name, true);
             if (any == null) throw new ArgumentException("no object " + name);
             Show(any.transform, "");
             return;
         }
-        GameObject go = GameObject.Find(name);
+        GameObject go = Pick(name, false);
         if (go == null) throw new ArgumentException("no active object " + name);
         if (verb != "click" && !drag) throw new ArgumentException("unknown command " + verb);
+        BoxCollider2D box = go.GetComponent<BoxCollider2D>();
+        if (box != null && !box.enabled) throw new ArgumentException("the collider of " + name + " is disabled");
+        loaded = false;
         Vector3 start = go.transform.position;
         Input.mousePosition = start;
         go.SendMessage("OnMouseDown");
@@ -64,15 +79,16 @@ public static class Program
             }
         }
         go.SendMessage("OnMouseUp");
-        BoxCollider2D box = go.GetComponent<BoxCollider2D>();
         if (!drag || (box != null && box.Contains(Input.mousePosition))) go.SendMessage("OnMouseUpAsButton");
         Engine.Step();
+        // A scene that the command loaded is first seen once its scripts have started.
+        if (loaded) Engine.Step();
     }
 
     static void Show(Transform t, string indent)
     {
         GameObject go = t.gameObject;
-        string line = indent + go.name + (go.activeInHierarchy ? " active " : " inactive ") + t.position;
+        string line = indent + go.name + (go.activeInHierarchy ? " active " : " inactive ") + t.position + " scale=" + t.localScale;
         SpriteRenderer sr = go.GetComponent<SpriteRenderer>();
         if (sr != null) line += " sprite=" + (sr.sprite ? sr.sprite.name : "none") + " color=" + sr.color;
         TextMesh tm = go.GetComponent<TextMesh>();

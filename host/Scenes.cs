@@ -147,9 +147,9 @@ public static class Scenes
         new GameObject("Main Camera").AddComponent<Camera>();
         overmind om = new GameObject("overmind").AddComponent<overmind>();
         om.bonhome = Animated(Sprite("bonhome", 1.26f, 0f, null));
-        GameObject yeux = Obj("yeux", 0f, 1.5f, om.bonhome);
-        Sprite("oeilG", -0.3f, 0f, yeux).AddComponent<eyeScript>();
-        Sprite("oeilD", 0.3f, 0f, yeux).AddComponent<eyeScript>();
+        GameObject yeux = Obj("yeux", 0f, 0f, om.bonhome);
+        Sprite("oeilG", -0.3f, 1.5f, yeux).AddComponent<eyeScript>();
+        Sprite("oeilD", 0.3f, 1.5f, yeux).AddComponent<eyeScript>();
 
         // The fridge is closed off screen to the left; its content scrolls under "fondFrigo".
         om.frigo = Sprite("frigo", -12f, 0f, null);
@@ -216,7 +216,7 @@ public static class Scenes
         GameObject miss = MiniJeuMark("rate");
         main.prefabAliment = MiniJeuAliment("alimGauche", -9f, false, miss);
         main.prefabAlimentRight = MiniJeuAliment("alimDroite", 9f, true, miss);
-        main.prefabAlimentEnd = Prefab("alimFin", 0f, 0f);
+        main.prefabAlimentEnd = MiniJeuMark("alimFin");
         main.prefabAlimentEnd.AddComponent<alimScriptEnd>();
         main.prefabMarie = Animated(Prefab("Marie", 0f, -1.5f));
         main.prefabPaul = Animated(Prefab("Paul", 0f, -1.5f));

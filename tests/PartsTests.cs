@@ -111,7 +111,7 @@ public class PartsTests
         Transform eye = World.Find("oeilD").transform;
         World.Do("mouse 9 0", "wait 3");
         Assert.InRange(eye.localPosition.x, 0.35f, 0.46f);
-        Assert.InRange(eye.localPosition.y, -0.05f, 0.001f);
+        Assert.InRange(eye.localPosition.y, 1.45f, 1.49f);
 
         TextMesh text = World.Get<TextMesh>("texteInfo");
         World.Get<fadeText>("texteInfo").setAlpha(1f);

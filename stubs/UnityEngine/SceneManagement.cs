@@ -18,6 +18,9 @@ namespace UnityEngine.SceneManagement
         static string active;
         internal static List<KeyValuePair<string, LoadSceneMode>> pending = new List<KeyValuePair<string, LoadSceneMode>>();
 
+        /// <summary>Raised once a loaded scene's objects have woken, before their Start.</summary>
+        public static event Action<Scene, LoadSceneMode> sceneLoaded;
+
         /// <summary>The builder makes the scene's objects, as the scene file would.</summary>
         public static void Register(string name, Action builder) { builders[name] = builder; }
 
@@ -43,6 +46,7 @@ namespace UnityEngine.SceneManagement
                 active = name;
             }
             Engine.Build(builders[name]);
+            if (sceneLoaded != null) sceneLoaded(new Scene { name = name }, mode);
         }
     }
 }
