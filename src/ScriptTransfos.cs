@@ -21,7 +21,6 @@ public class ScriptTransfos : MonoBehaviour {
         if (Data.transfoCalculed)
             GameObject.Find("EB_rideau-amovible").SetActive(false);
         Data.transfoCalculed = true;
-        Data.persoSelected = "Paul";
         GameObject prefab;
         prefab = Data.persoSelected == "Paul" ? prefabGarcon : prefabFille;
 
@@ -47,14 +46,13 @@ public class ScriptTransfos : MonoBehaviour {
         for (int i = 0; i < Data.allGroups.Length; i++)
         {
             float value = 0f;
-            // With a zero recommendation the raw count is compared to the same range instead, so
-            // only exactly one portion falls inside it.
+            // With a zero recommendation eating none is balanced and any portion is an excess.
             if (Data.nbPortionsRecommendedforLVL[Data.allGroups[i]] != 0)
             {
                 value = ((float)Data.nbPortions[Data.allGroups[i]] / (float)Data.nbPortionsRecommendedforLVL[Data.allGroups[i]]);
             }
             else
-                value = Data.nbPortions[Data.allGroups[i]];
+                value = 1 + Data.nbPortions[Data.allGroups[i]];
             // One group out of range loses the round. The loop still checks every group so that
             // all deformations show together. A group with no branch below only affects the
             // result.

@@ -11,7 +11,7 @@ public class DayEndTests
         foreach (string g in Data.allGroups) Data.nbPortionsRecommendedforLVL[g] = 2;
         Data.nbPortionsRecommendedforLVL["malbouffe"] = 0;
         foreach (string g in Data.allGroups) Data.nbPortions[g] = 2;
-        Data.nbPortions["malbouffe"] = 1;
+        Data.nbPortions["malbouffe"] = 0;
         Data.nbPortions["fruits et légumes"] = fruits;
         Data.nbPortions["feculents"] = feculents;
         Data.bonheurOfDay = bonheur;
@@ -58,9 +58,9 @@ public class DayEndTests
         World.Load("transfo");
         Engine.Step();
         Transform head = World.Find("perso").transform.Find("lowertorso").Find("uppertorso").Find("head");
-        Assert.Equal("transfoGarcon/fruits et légumes_exces1", head.Find("joue_gauche").GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Equal("transfoFille/fruits et légumes_exces1", head.Find("joue_gauche").GetComponent<SpriteRenderer>().sprite.name);
         Assert.True(head.Find("joue_droite").gameObject.activeSelf);
-        Assert.Equal("transfoGarcon/feculents_manque1", head.Find("head_eyeL").Find("head_eyePL").Find("feculents_change").GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Equal("transfoFille/feculents_manque1", head.Find("head_eyeL").Find("head_eyePL").Find("feculents_change").GetComponent<SpriteRenderer>().sprite.name);
         Assert.True(head.Find("head_eyeL").Find("head_eyePL").Find("tetefille_eyePL").gameObject.activeSelf);
         Assert.False(head.Find("grosMenton").gameObject.activeSelf);
         Assert.False(Data.winEquilibre);
