@@ -76,6 +76,7 @@ public class alimScript : MonoBehaviour {
 			if(!modeDRAG){
 			setPos(new Vector3(-1.94f,-5.28f,0f));
 			yield return new WaitForSeconds(1.5f);
+			if(modeDRAG) yield break;
 			Destroy(this.gameObject);
 			Instantiate(prefabMiss);
 			Data.nb_miss++;
@@ -88,6 +89,7 @@ public class alimScript : MonoBehaviour {
 			if(!modeDRAG){
 			setPos(new Vector3(2.45f,-5.28f,0f));
 			yield return new WaitForSeconds(1.5f);
+			if(modeDRAG) yield break;
 			Destroy(this.gameObject);
 			Instantiate(prefabMiss,new Vector3(3.07f,-1.97f,0f), Quaternion.identity);
 			Data.nb_miss++;

@@ -89,4 +89,16 @@ public class MiniGameTests
             && Math.Abs(o.transform.position.x - right) < 0.05f && o.transform.position.y < -3f), 10f);
         Until(() => World.Find("overmind").activeInHierarchy, 15f);
     }
+
+    [Fact]
+    public void AFoodHeldAsItFallsStaysInHand()
+    {
+        Launch();
+        Until(() => World.Find("alimGauche(Clone)") != null, 4f);
+        GameObject food = World.Find("alimGauche(Clone)");
+        Engine.Run(4.2f);
+        food.SendMessage("OnMouseDown");
+        Engine.Run(2f);
+        Assert.True(food != null);
+    }
 }
