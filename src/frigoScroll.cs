@@ -53,11 +53,11 @@ public class frigoScroll : MonoBehaviour {
 
 		scrollButton.transform.position = new Vector3(scrollButton.transform.position.x,mousePos.y,0f);
 
-		// Gives about -1.77 at the bottom and 0.12 at the top.
-		float per_scroll = (mousePos.y - 2.3f)/2.6f;
+		// Gives 0 at the top and 1 at the bottom.
+		float per_scroll = (2.6f - mousePos.y)/(2.6f-(-2.3f));
 
-		// Spans 13.5 units; at the bottom, y is -12 + 1.77 * 13.5, about 11.9.
-		float y_fondFrigo = -12f-per_scroll*(-0.5f-(-14f));
+		// Spans 13.5 units, rising from -12 at the top to 1.5 at the bottom.
+		float y_fondFrigo = -12f+per_scroll*(-0.5f-(-14f));
 		fondFrigo.localPosition = new Vector3(fondFrigo.localPosition.x,y_fondFrigo,0f);
 
 	}

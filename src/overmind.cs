@@ -92,7 +92,7 @@ public class overmind : MonoBehaviour {
 
 	/// <summary>
 	/// Places item i of a container on a grid of nbColonnes a row, from a top row at y haut (the
-	/// fridge's content starts high, as frigoScroll scrolls it from -13.5 upwards).
+	/// fridge's content starts high, as frigoScroll scrolls it from -12 upwards).
 	/// </summary>
 	aliment creerAliment(GameObject parent, string tag, string name, int i, int nbColonnes, float haut){
 		GameObject a = Instantiate(prefabAliment);

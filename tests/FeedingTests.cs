@@ -24,7 +24,7 @@ public class FeedingTests
 
         World.Do("drag scroll -9.5 -3");
         Assert.Equal(-2.3f, World.Find("boutonScroll").transform.position.y, 3);
-        Assert.Equal(-12f + (4.6f / 2.6f) * 13.5f, World.Find("fondFrigo").transform.localPosition.y, 3);
+        Assert.Equal(-12f + 13.5f, World.Find("fondFrigo").transform.localPosition.y, 3);
     }
 
     [Fact]
