@@ -136,6 +136,7 @@ public class assiete : MonoBehaviour {
 		// Emptying contenu here is what stops the plate from being dragged again until refilled.
 		contenu=string.Empty;
 		sauce=string.Empty;
+		aliment=null;
 
 		if( sound_manager != null )
 			sound_manager.playRandDerniereBouchee();

@@ -9,7 +9,7 @@ public class placardScript : MonoBehaviour {
     // Use this for initialization
     void Start () {
         modeOpen = false;
-        targetPos = transform.position;
+        targetPos = transform.localPosition;
     }
 	
 	// Update is called once per frame

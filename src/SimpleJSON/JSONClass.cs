@@ -170,8 +170,7 @@ namespace SimpleJSON
                 if (tmp.Length > 3)
                     tmp += ", ";
                 tmp += "\n" + s;
-                // Only ToString escapes keys; this method writes them as they are.
-                tmp += string.Format("\"{0}\": {1}",N.Key , N.Value.ToJSON(prefix+1));
+                tmp += string.Format("\"{0}\": {1}",JSONNode.Escape(N.Key) , N.Value.ToJSON(prefix+1));
 
             }
             tmp += "\n" + s + "}";
