@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using SimpleJSON;
 using UnityEngine;
 
@@ -13,18 +14,17 @@ public class AlimParser : MonoBehaviour
     public void Parse()
     {
         Debug.Log("on va parser les aliments");
-        Data.allAliments = new System.Collections.Generic.List<alimentClass>();
-        Data.allSauceCached = new System.Collections.Generic.List<sauceClass>();
-        Data.allBoissons = new System.Collections.Generic.List<alimentClass>();
+        Data.allAliments = new List<alimentClass>();
+        Data.allSauceCached = new List<sauceClass>();
+        Data.allBoissons = new List<alimentClass>();
         // If the asset is missing, Resources.Load returns null and ToString throws.
         JSONNode node = JSON.Parse(Resources.Load<TextAsset>("aliments").ToString());
-        int count = 0;
         for (int i = 0; i < node.Count; i++)
         {
-            alimentClass class2;
+            alimentClass alim;
             // Ids follow position in the whole file, so ids within one list skip numbers: a third
             // entry gets 2 even if it is the first sauce.
-            int myid = count;
+            int myid = i;
             string myname = node[i]["name"];
             string mytitle = node[i]["title"];
             string mytype = node[i]["type"];
@@ -37,29 +37,27 @@ public class AlimParser : MonoBehaviour
             // Entries of any other type are skipped but still use up an id.
             if (mytype == "aliment")
             {
-                class2 = new alimentClass(myid, myname, mytitle, mytype, myfamille, mygroup, mysauce, mycal, myhumeur);
-                Data.allAliments.Add(class2);
+                alim = new alimentClass(myid, myname, mytitle, mytype, myfamille, mygroup, mysauce, mycal, myhumeur);
+                Data.allAliments.Add(alim);
             }
             else if (mytype == "sauce")
             {
-                sauceClass class3 = new sauceClass(myid, myname, mytitle, mytype, myfamille, mygroup, mysauce, mycal, myhumeur);
-                Data.allSauceCached.Add(class3);
+                sauceClass sauce = new sauceClass(myid, myname, mytitle, mytype, myfamille, mygroup, mysauce, mycal, myhumeur);
+                Data.allSauceCached.Add(sauce);
             }
             else if (mytype == "boisson")
             {
-                class2 = new alimentClass(myid, myname, mytitle, mytype, myfamille, mygroup, mysauce, mycal, myhumeur);
-                Data.allBoissons.Add(class2);
+                alim = new alimentClass(myid, myname, mytitle, mytype, myfamille, mygroup, mysauce, mycal, myhumeur);
+                Data.allBoissons.Add(alim);
             }
-            count++;
         }
         // Sauces from this second file go to allSauces, apart from those cached from aliments,
         // with ids restarting at 0.
-        Data.allSauces = new System.Collections.Generic.List<sauceClass>();
+        Data.allSauces = new List<sauceClass>();
         node = JSON.Parse(Resources.Load<TextAsset>("sauces").ToString());
-        count = 0;
         for (int j = 0; j < node.Count; j++)
         {
-            int myid = count;
+            int myid = j;
             string myname = node[j]["name"];
             string mytitle = node[j]["title"];
             string mytype = node[j]["type"];
@@ -68,9 +66,8 @@ public class AlimParser : MonoBehaviour
             string mygroup = node[j]["groupe"];
             int mycal = node[j]["cal"].AsInt;
             int myhumeur = node[j]["humeur"].AsInt;
-            sauceClass class4 = new sauceClass(myid, myname, mytitle, mytype, myfamille, mygroup, mysauce, mycal, myhumeur);
-            Data.allSauces.Add(class4);
-            count++;
+            sauceClass sauce = new sauceClass(myid, myname, mytitle, mytype, myfamille, mygroup, mysauce, mycal, myhumeur);
+            Data.allSauces.Add(sauce);
         }
     }
 }
