@@ -21,13 +21,13 @@ namespace UnityStandardAssets.Utility
         public void NextCamera()
         {
             // Wraps past the last entry back to 0; with three objects, index 2 advances to 0.
-            int num = (this.m_CurrentActiveObject + 1 >= this.objects.Length) ? 0 : (this.m_CurrentActiveObject + 1);
+            int nextActiveObject = (this.m_CurrentActiveObject + 1 >= this.objects.Length) ? 0 : (this.m_CurrentActiveObject + 1);
             // Leaves exactly one object active and switches the others off.
             for (int i = 0; i < this.objects.Length; i++)
             {
-                this.objects[i].SetActive(i == num);
+                this.objects[i].SetActive(i == nextActiveObject);
             }
-            this.m_CurrentActiveObject = num;
+            this.m_CurrentActiveObject = nextActiveObject;
             this.camSwitchButton.text = this.objects[this.m_CurrentActiveObject].name;
         }
     }

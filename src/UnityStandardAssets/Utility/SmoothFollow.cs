@@ -23,21 +23,21 @@ namespace UnityStandardAssets.Utility
         {
             if (target)
             {
-                float y = this.target.eulerAngles.y;
-                float num2 = this.target.position.y + this.height;
-                float num3 = base.transform.eulerAngles.y;
-                float num4 = base.transform.position.y;
+                float wantedRotationAngle = this.target.eulerAngles.y;
+                float wantedHeight = this.target.position.y + this.height;
+                float currentRotationAngle = base.transform.eulerAngles.y;
+                float currentHeight = base.transform.position.y;
                 // Damping times deltaTime is the share of the gap closed per frame; damping 3 at
                 // 60 fps closes about 5%.
-                num3 = Mathf.LerpAngle(num3, y, this.rotationDamping * Time.deltaTime);
-                num4 = Mathf.Lerp(num4, num2, this.heightDamping * Time.deltaTime);
-                Quaternion quaternion = Quaternion.Euler(0f, num3, 0f);
+                currentRotationAngle = Mathf.LerpAngle(currentRotationAngle, wantedRotationAngle, this.rotationDamping * Time.deltaTime);
+                currentHeight = Mathf.Lerp(currentHeight, wantedHeight, this.heightDamping * Time.deltaTime);
+                Quaternion currentRotation = Quaternion.Euler(0f, currentRotationAngle, 0f);
                 base.transform.position = this.target.position;
                 // Places the camera distance units behind the target along the smoothed yaw only,
                 // ignoring pitch and roll.
-                base.transform.position -= quaternion * Vector3.forward * this.distance;
+                base.transform.position -= currentRotation * Vector3.forward * this.distance;
                 // Height is set apart from the orbit so it lags on its own damping.
-                base.transform.position = new Vector3(base.transform.position.x, num4, base.transform.position.z);
+                base.transform.position = new Vector3(base.transform.position.x, currentHeight, base.transform.position.z);
                 base.transform.LookAt(this.target);
             }
         }

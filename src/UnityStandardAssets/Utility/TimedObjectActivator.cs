@@ -14,28 +14,28 @@ namespace UnityStandardAssets.Utility
 
         private void Awake()
         {
-            foreach (Entry current in this.entries.entries)
+            foreach (Entry entry in this.entries.entries)
             {
-                switch (current.action)
+                switch (entry.action)
                 {
                     case Action.Activate:
                         // These coroutines run on this component; disabling or destroying its
                         // object stops any still waiting.
-                        base.StartCoroutine(this.Activate(current));
+                        base.StartCoroutine(this.Activate(entry));
                         break;
 
                     case Action.Deactivate:
-                        base.StartCoroutine(this.Deactivate(current));
+                        base.StartCoroutine(this.Deactivate(entry));
                         break;
 
                     case Action.Destroy:
                         // Destroy uses the engine's own delayed destroy rather than a coroutine,
                         // so it does not stop with this component.
-                        UnityEngine.Object.Destroy(current.target, current.delay);
+                        UnityEngine.Object.Destroy(entry.target, entry.delay);
                         break;
 
                     case Action.ReloadLevel:
-                        base.StartCoroutine(this.ReloadLevel(current));
+                        base.StartCoroutine(this.ReloadLevel(entry));
                         break;
                 }
             }
