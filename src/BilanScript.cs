@@ -80,7 +80,7 @@ public class BilanScript : MonoBehaviour {
 		//FOURCHETTES
 		Debug.Log("AFFICHAGE DES FOURCHETTES");
 		if(Data.bonheurOfDay>=0){
-			GameObject fourchette = Instantiate(prefabFourchette, new Vector3(-3.39f, 3.4f, 0), Quaternion.identity) as GameObject;
+			GameObject fourchette = Instantiate(prefabFourchette, new Vector3(-3.39f, 3.4f, 0), Quaternion.identity);
 			fourchette.transform.Find("texte").GetComponent<TextMesh>().text="Humeur";
 			if( sound_manager != null )
 				sound_manager.playRandFourchette();
@@ -92,7 +92,7 @@ public class BilanScript : MonoBehaviour {
 		// Quantity fork requires the day's total within 10% of quantityMax, e.g. 900 to 1100 for
 		// 1000.
 		if(Mathf.Abs(Data.quantityOfDay - Data.quantityMax ) <= 0.1* Data.quantityMax ){
-			GameObject fourchette = Instantiate(prefabFourchette, new Vector3(1.45f, 3.4f, 0), Quaternion.identity) as GameObject;
+			GameObject fourchette = Instantiate(prefabFourchette, new Vector3(1.45f, 3.4f, 0), Quaternion.identity);
 			fourchette.transform.Find("texte").GetComponent<TextMesh>().text="Quantité";
 			if( sound_manager != null )
 				sound_manager.playRandFourchette();
@@ -101,7 +101,7 @@ public class BilanScript : MonoBehaviour {
 				yield return new WaitForSeconds(0.5f);
 		}
 		if(Data.winEquilibre){
-			GameObject fourchette = Instantiate(prefabFourchette, new Vector3(5.07f, 3.4f, 0), Quaternion.identity) as GameObject;
+			GameObject fourchette = Instantiate(prefabFourchette, new Vector3(5.07f, 3.4f, 0), Quaternion.identity);
 			fourchette.transform.Find("texte").GetComponent<TextMesh>().text="Équilibre";
 			if( sound_manager != null )
 				sound_manager.playRandFourchette();
@@ -133,7 +133,7 @@ public class BilanScript : MonoBehaviour {
 		for( int i=0; i<nbAlims; i++){ 
 			if(!Data.jaugeCalculed)
 				yield return new WaitForSeconds(0.8f);
-			GameObject alim = Instantiate(prefabAlim, new Vector3(posX, startY+i*1f, 0), Quaternion.identity) as GameObject;
+			GameObject alim = Instantiate(prefabAlim, new Vector3(posX, startY+i*1f, 0), Quaternion.identity);
 			string alimName;
 			if(liste.Count != 0){
 				cptListe = (cptListe >= liste.Count)?0:cptListe;

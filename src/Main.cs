@@ -63,9 +63,9 @@ public class Main : MonoBehaviour {
 
         //chargement du perso du mini jeu
         if (Data.persoSelected == "Marie") {
-            perso = (GameObject)Instantiate(prefabMarie);
+            perso = Instantiate(prefabMarie);
         } else {
-            perso = (GameObject)Instantiate(prefabPaul);
+            perso = Instantiate(prefabPaul);
         }
 
         //On lance la musique
@@ -156,7 +156,7 @@ public class Main : MonoBehaviour {
 
 				// The instance is created before the group is picked, so an empty food list for
 				// that group throws with the object already in the scene.
-				GameObject a = (GameObject)Instantiate (prefabAliment);
+				GameObject a = Instantiate (prefabAliment);
 
 				//choix du group de l'aliment 
                 //sert a proposer regulièrement un elemnt de chacun des panier disponible
@@ -190,7 +190,7 @@ public class Main : MonoBehaviour {
 
 			if (popingBool) {
 
-				GameObject a = (GameObject)Instantiate (prefabAlimentRight );
+				GameObject a = Instantiate (prefabAlimentRight );
 
 				// Random.Range with ints excludes the max, so rand is 0, 1 or 2, one per basket.
 				int rand = Random.Range (0, 3);
@@ -224,7 +224,7 @@ public class Main : MonoBehaviour {
         endDone = true;
         popingBool = false;
         //Permet de rendre invisible les alimetns sortant de l'ecran
-        overlay = (GameObject)Instantiate(prefabOverLay);
+        overlay = Instantiate(prefabOverLay);
         //on supprime les aliment encore sur le terrain
         GameObject[] gos = GameObject.FindGameObjectsWithTag("alimentMiniJeu");
 
@@ -259,7 +259,7 @@ public class Main : MonoBehaviour {
             //Aliment prefab a pop + couleur des panier
 
             alimentClass alim = list [i]; 
-            GameObject a = (GameObject)Instantiate(prefabAlimentEnd, new Vector3(panier.transform.position.x, panier.transform.position.y, 0), Quaternion.identity);
+            GameObject a = Instantiate(prefabAlimentEnd, new Vector3(panier.transform.position.x, panier.transform.position.y, 0), Quaternion.identity);
             string str = "aliments/" + alim.name + "1";
 
 
@@ -289,7 +289,7 @@ public class Main : MonoBehaviour {
             for (int i = 0; i < Data.miniGame_BadAmimsByPanier[pan].Count; i++)
             {
                 alimentClass alim = Data.miniGame_BadAmimsByPanier[pan][i];
-                GameObject a = (GameObject)Instantiate(prefabAlimentEnd, new Vector3(PanierTab[pan].transform.position.x, PanierTab[pan].transform.position.y, 0), Quaternion.identity);
+                GameObject a = Instantiate(prefabAlimentEnd, new Vector3(PanierTab[pan].transform.position.x, PanierTab[pan].transform.position.y, 0), Quaternion.identity);
                 string str = "aliments/" + alim.name + "1";
 
                 a.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>(str);
