@@ -10,7 +10,7 @@ public class Drink : MonoBehaviour
 
 	// Use this for initialization
 	void Start () {
-		overmind = GameObject.Find("overmind").GetComponent<overmind>();;
+		overmind = GameObject.Find("overmind").GetComponent<overmind>();
 	}
 	
 	// Update is called once per frame

@@ -21,8 +21,7 @@ public class ScriptTransfos : MonoBehaviour {
         if (Data.transfoCalculed)
             GameObject.Find("EB_rideau-amovible").SetActive(false);
         Data.transfoCalculed = true;
-        GameObject prefab;
-        prefab = Data.persoSelected == "Paul" ? prefabGarcon : prefabFille;
+        GameObject prefab = Data.persoSelected == "Paul" ? prefabGarcon : prefabFille;
 
         if (Data.sound_manager != null)
         {
@@ -49,7 +48,7 @@ public class ScriptTransfos : MonoBehaviour {
             // With a zero recommendation eating none is balanced and any portion is an excess.
             if (Data.nbPortionsRecommendedforLVL[Data.allGroups[i]] != 0)
             {
-                value = ((float)Data.nbPortions[Data.allGroups[i]] / (float)Data.nbPortionsRecommendedforLVL[Data.allGroups[i]]);
+                value = (float)Data.nbPortions[Data.allGroups[i]] / Data.nbPortionsRecommendedforLVL[Data.allGroups[i]];
             }
             else
                 value = 1 + Data.nbPortions[Data.allGroups[i]];

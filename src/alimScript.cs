@@ -119,7 +119,7 @@ public class alimScript : MonoBehaviour {
 	void OnMouseUp(){
 		if (panierEntered!=null && modeDRAG)
 		{
-			bool good = main.isGood(Data.paniers.IndexOf(panierEntered.name), alimDatas,Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x,Input.mousePosition.y,focale)));
+			main.isGood(Data.paniers.IndexOf(panierEntered.name), alimDatas,Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x,Input.mousePosition.y,focale)));
 		}
 		modeDRAG=false;
 		// The item is always destroyed on release, whether or not it landed in a basket.

@@ -33,10 +33,8 @@ public class selectPerso : MonoBehaviour {
         // the perso set in the inspector.
         if (Data.modeJeu == "normal")
         {
-            GameObject prefab;
-            prefab = prefabFille;
             persoselected = "Marie";
-            perso = Instantiate(prefab, new Vector3(0.27f, 0.23f, 0), Quaternion.identity);
+            perso = Instantiate(prefabFille, new Vector3(0.27f, 0.23f, 0), Quaternion.identity);
             perso.transform.localScale = new Vector3(0.6f, 0.6f, 1f);
 
             perso.GetComponent<Animator>().SetBool("choixPerso", true);
@@ -69,8 +67,7 @@ public class selectPerso : MonoBehaviour {
         // Toggles between the two names. Starting from null, the first call gives "Marie".
         persoselected = persoselected == "Paul" ? "Marie" : "Paul";
         text.GetComponent<TextMesh>().text = persoselected;
-        GameObject prefab;
-        prefab = persoselected == "Paul" ? prefabGarcon : prefabFille;
+        GameObject prefab = persoselected == "Paul" ? prefabGarcon : prefabFille;
         perso = Instantiate(prefab, new Vector3(0.27f, 0.23f, 0), Quaternion.identity);
         perso.transform.localScale = new Vector3(0.6f, 0.6f, 1f);
         perso.GetComponent<Animator>().SetBool("choixPerso", true);
