@@ -10,7 +10,7 @@ public class aliment : MonoBehaviour
     public float focale;
     private GameObject assieteEntered;
     private alimentClass alimentData;
-    private System.Collections.Generic.List<Collider2D> colliderList;
+    private List<Collider2D> colliderList;
     private GameObject frigo;
     private bool modeDRAG;
     private overmind overmind;
@@ -26,16 +26,16 @@ public class aliment : MonoBehaviour
         {
             // focale is the depth from the camera at which the cursor is projected; Start sets it
             // to 10.
-            Vector3 vector = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, this.focale));
+            Vector3 mousePos = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, this.focale));
             if (base.tag == "sauce")
             {
                 // targetPos is local, so the cursor is offset by the container's world position;
                 // this holds while the container is unscaled and unrotated.
-                this.targetPos = new Vector3(vector.x - this.placard.transform.position.x, vector.y - this.placard.transform.position.y, 0f);
+                this.targetPos = new Vector3(mousePos.x - this.placard.transform.position.x, mousePos.y - this.placard.transform.position.y, 0f);
             }
             else
             {
-                this.targetPos = new Vector3(vector.x - this.frigo.transform.position.x, vector.y - this.frigo.transform.position.y, 0f);
+                this.targetPos = new Vector3(mousePos.x - this.frigo.transform.position.x, mousePos.y - this.frigo.transform.position.y, 0f);
             }
         }
         // Eases toward targetPos both while dragged and when returning to posDepart; at the
@@ -139,7 +139,7 @@ public class aliment : MonoBehaviour
         this.placard = GameObject.Find("placard");
         this.assieteEntered = null;
         this.overmind = GameObject.Find("overmind").GetComponent<overmind>();
-        this.colliderList = new System.Collections.Generic.List<Collider2D>();
+        this.colliderList = new List<Collider2D>();
         this.savedSortingOrder = base.GetComponent<SpriteRenderer>().sortingOrder;
     }
 }
